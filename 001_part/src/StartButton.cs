@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class StartButton : MonoBehaviour {
+    // Update is called once per frame
+    public void Update() {
+        if (Input.GetMouseButton(0)) {
+            SceneManager.LoadScene("MainGame");
+        }
+    }
+
+}

@@ -1,0 +1,122 @@
+using UnityEngine;
+
+public class KingMovement : MonoBehaviour
+{
+    Vector2 clickPos;
+    Vector2 size;
+    SpriteRenderer rendererThing;
+    Vector2 originalPosition;
+    int originalSortingOrder;
+    float cellHeight;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rendererThing = GetComponent<SpriteRenderer>();
+        size = rendererThing.bounds.size;
+        cellHeight = (Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)) - Camera.main.ScreenToWorldPoint(Vector2.zero)).y / 8f;
+        SnapToGrid(transform.position);
+    }
+
+    public void OnMouseDown()
+    {
+        originalPosition = transform.position;
+        originalSortingOrder = rendererThing.sortingOrder;
+        rendererThing.sortingOrder = 1000;
+        clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
+    }
+
+    public void OnMouseDrag()
+    {
+        transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos;
+        CheckBoundary();
+    }
+
+    public void OnMouseUp()
+    {
+        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+        rendererThing.sortingOrder = originalSortingOrder;
+        CheckBoundary();
+        if (!ValidKingMove(originalPosition, transform.position))
+        {
+            transform.position = originalPosition;
+        }
+    }
+
+    private void CheckBoundary()
+    {
+        float xBorder = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x;
+        float xLowerBorder = Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x;
+        float yBorder = Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)).y;
+        float yLowerBorder = Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).y;
+        float clampedX = Mathf.Clamp(transform.position.x, xLowerBorder + size.x / 2f, xBorder - size.x / 2f);
+        float clampedY = Mathf.Clamp(transform.position.y, yLowerBorder + size.y / 2f, yBorder - size.y / 2f);
+        transform.position = new Vector2(clampedX, clampedY);
+    }
+
+    private void SnapToGrid(Vector2 position)
+    {
+        float boardSpaceX = -1f;
+        float boardSpaceY = Mathf.Round(((position.y - cellHeight / 2f) / cellHeight)) * cellHeight + cellHeight / 2f;
+        bool xIsSquareFive = position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x;
+        bool xIsSquareSix = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x;
+        bool xIsSquareSeven = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x; ;
+        bool xIsSquareEight = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x;
+        bool xIsSquareOne = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x;
+        bool xIsSquareTwo = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x;
+        bool xIsSquareThree = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
+        bool xIsSquareFour = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
+        if (xIsSquareFive)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x) / 2f;
+        }
+        else if (xIsSquareSix)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x) / 2f;
+        }
+        else if (xIsSquareSeven)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x) / 2f;
+        }
+        else if (xIsSquareEight)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x) / 2f;
+        }
+        else if (xIsSquareOne)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x) / 2f;
+        }
+        else if (xIsSquareTwo)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x) / 2f;
+        }
+        else if (xIsSquareThree)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x) / 2f;
+        }
+        else if (xIsSquareFour)
+        {
+            boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x) / 2f;
+        }
+
+        transform.position = new Vector2(boardSpaceX, boardSpaceY);
+    }
+
+    // Rows are vertical (0 - 7)
+    // Columns are horizontal (0 - 7)
+    private bool ValidKingMove(Vector2 original, Vector2 final)
+    {
+        float unitAmount = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x - Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x; ;
+        float epsilon = 0.1f;
+        float yDiff = Mathf.Abs(final.y - original.y);
+        float xDiff = Mathf.Abs(final.x - original.x);
+        if ((unitAmount >= Mathf.Abs(final.y - original.y) && final.x - original.x == 0 && final.y - original.y != 0) || (unitAmount >= Mathf.Abs(final.x - original.x) && final.y - original.y == 0 && final.x - original.x != 0) || (unitAmount - epsilon <= yDiff && unitAmount + epsilon > yDiff && unitAmount - epsilon <= xDiff && unitAmount + epsilon > xDiff))
+        {
+            return Board.MoveBoardPiece(original, final);
+        } else
+        {
+            print("Error! King cannot move like that");
+            return false;
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using UnityEngine;
+
+public class KnightMovement : MonoBehaviour
+{
+    Vector2 clickPos;
+    Vector2 size;
+
+    SpriteRenderer rendererThing;
+
+    private Vector2 originalPosition;
+    private int originalSortingOrder;
+    private float cellWidth, cellHeight;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rendererThing = GetComponent<SpriteRenderer>();
+        size = rendererThing.bounds.size;
+
+        cellWidth = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)) - Camera.main.ScreenToWorldPoint(Vector2.zero)).x / 8;
+        cellHeight = (Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)) - Camera.main.ScreenToWorldPoint(Vector2.zero)).y / 8;
+
+        SnapToGrid(transform.position);
+    }
+
+    public void OnMouseDown()
+    {
+        originalPosition = transform.position;
+        originalSortingOrder = rendererThing.sortingOrder;
+        rendererThing.sortingOrder = 1000;
+
+        clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
+    }
+
+    public void OnMouseDrag()
+    {
+        transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos;
+        CheckBoundary();
+    }
+
+        public void OnMouseUp()
+    {
+        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+
+        rendererThing.sortingOrder = originalSortingOrder;
+        CheckBoundary();
+
+        if(!ValidKnightMove(originalPosition, transform.position))
+        {
+            transform.position = originalPosition;
+        }
+    }
+
+    private void CheckBoundary()
+    {
+        float xMax = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x;
+        float xMin = Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x;
+        float yMax = Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)).y; ;
+        float yMin = Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).y;
+        float xboundary = Mathf.Clamp(transform.position.x, xMin + size.x / 2, xMax - size.x / 2);
+        float yboundary = Mathf.Clamp(transform.position.y, yMin + size.y / 2, yMax - size.y / 2);
+        transform.position = new Vector2(xboundary, yboundary);
+    } 
+
+    private void SnapToGrid(Vector2 position)
+    {
+        float x = -1;
+        float y = Mathf.Round((position.y - (cellHeight / 2)) / cellHeight)* cellHeight + (cellHeight/2);
+        bool whiteT = (position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x);
+        bool one = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x);               // between whiteT and 1
+        bool two = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x);             //between 1 and 2
+        bool three = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x);             //same as above all the way to red T
+        bool four = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x);
+        bool five = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x);
+        bool six = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x);
+        bool redFour = (position.x >= Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x);
+
+        if (whiteT)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x) / 2;
+
+        }
+        else if (one)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x) / 2;
+
+        }
+        else if (two)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x) / 2;
+
+        }
+        else if (three)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x) / 2;
+
+        }
+        
+        else if (four)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x) / 2;
+
+        }
+        else if (five)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x) / 2;
+
+        }
+        else if (six)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x) / 2;
+
+        }
+        else if (redFour)
+        {
+            x = (Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x) / 2;
+
+        }
+
+        transform.position = new Vector2(x, y);
+    }
+
+    private bool ValidKnightMove(Vector2 original, Vector2 final)
+    {
+        float width = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x - Camera.main.ScreenToWorldPoint(new Vector2(7*Screen.width/8, 0)).x;
+        float lee = 0.1f;
+        float b = Mathf.Abs(final.y - original.y);
+        float h = Mathf.Abs(final.x - original.x);
+        float front = 2 * width - lee;
+        float back = 2*width + lee;
+        if ((front <= b && back > b && front <= h && back > h) || (width >= Mathf.Abs(final.y - original.y) && final.x - original.x == 0 && final.y - original.y != 0) || (width >= Mathf.Abs(final.x - original.x) && final.y - original.y == 0 && final.x - original.x != 0))
+        {
+            return (Board.MoveBoardPiece(original, final)); 
+        }
+        print("Error! Knight cannot move like that");
+        return false;
+
+    }
+}
