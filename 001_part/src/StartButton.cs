@@ -7,6 +7,10 @@ public class StartButton : MonoBehaviour {
         if (Input.GetMouseButton(0)) {
             SceneManager.LoadScene("MainGame");
         }
+        if (Input.GetKeyDown("space")) {
+            SceneManager.LoadScene("MainGame");
+            print("yes");
+        }
     }
 
 }

@@ -1,11 +1,10 @@
 using UnityEngine;
 
-public class BishopMovement : MonoBehaviour
+public partial class BishopMovement : MonoBehaviour
 {
     Vector2 clickPos;
     Vector2 size;
     SpriteRenderer rendererThing;
-    Vector2 originalPosition;
     int originalSortingOrder;
     float cellHeight;
     bool didExecuteSquareSwap = false;
@@ -24,6 +23,7 @@ public class BishopMovement : MonoBehaviour
         originalPosition = transform.position;
         originalSortingOrder = rendererThing.sortingOrder;
         rendererThing.sortingOrder = 1000;
+        ogRotation = GetComponent<Transform>().rotation;
         clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
     }
 
@@ -31,17 +31,6 @@ public class BishopMovement : MonoBehaviour
     {
         transform.position = (Vector2) Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos;
         CheckBoundary();
-    }
-
-    public void OnMouseUp()
-    {
-        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-        rendererThing.sortingOrder = originalSortingOrder;
-        CheckBoundary();
-        if (!ValidBishopMove(originalPosition, transform.position))
-        {
-            transform.position = originalPosition;
-        }
     }
 
     private void CheckBoundary()

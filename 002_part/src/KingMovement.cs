@@ -1,11 +1,10 @@
 using UnityEngine;
 
-public class KingMovement : MonoBehaviour
+public partial class KingMovement : MonoBehaviour
 {
     Vector2 clickPos;
     Vector2 size;
     SpriteRenderer rendererThing;
-    Vector2 originalPosition;
     int originalSortingOrder;
     float cellHeight;
 
@@ -23,6 +22,7 @@ public class KingMovement : MonoBehaviour
         originalPosition = transform.position;
         originalSortingOrder = rendererThing.sortingOrder;
         rendererThing.sortingOrder = 1000;
+        ogRotation = GetComponent<Transform>().rotation;
         clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
     }
 
@@ -30,17 +30,6 @@ public class KingMovement : MonoBehaviour
     {
         transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos;
         CheckBoundary();
-    }
-
-    public void OnMouseUp()
-    {
-        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-        rendererThing.sortingOrder = originalSortingOrder;
-        CheckBoundary();
-        if (!ValidKingMove(originalPosition, transform.position))
-        {
-            transform.position = originalPosition;
-        }
     }
 
     private void CheckBoundary()

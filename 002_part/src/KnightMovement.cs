@@ -1,13 +1,12 @@
 using UnityEngine;
 
-public class KnightMovement : MonoBehaviour
+public partial class KnightMovement : MonoBehaviour
 {
     Vector2 clickPos;
     Vector2 size;
 
     SpriteRenderer rendererThing;
 
-    private Vector2 originalPosition;
     private int originalSortingOrder;
     private float cellWidth, cellHeight;
 
@@ -28,6 +27,7 @@ public class KnightMovement : MonoBehaviour
         originalPosition = transform.position;
         originalSortingOrder = rendererThing.sortingOrder;
         rendererThing.sortingOrder = 1000;
+        ogRotation = GetComponent<Transform>().rotation;
 
         clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
     }
@@ -36,19 +36,6 @@ public class KnightMovement : MonoBehaviour
     {
         transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos;
         CheckBoundary();
-    }
-
-        public void OnMouseUp()
-    {
-        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-
-        rendererThing.sortingOrder = originalSortingOrder;
-        CheckBoundary();
-
-        if(!ValidKnightMove(originalPosition, transform.position))
-        {
-            transform.position = originalPosition;
-        }
     }
 
     private void CheckBoundary()

@@ -1,13 +1,12 @@
 using UnityEngine;
 
-public class PawnMovement : MonoBehaviour
+public partial class PawnMovement : MonoBehaviour
 {
     Vector2 clickPos;
     Vector2 size;
 
     SpriteRenderer rendererThing;
 
-    private Vector2 originalPosition;
     private int originalSortingOrder;
     private float cellHeight;
     private float firstMove = 2f;
@@ -28,6 +27,7 @@ public class PawnMovement : MonoBehaviour
         originalPosition = transform.position;
         originalSortingOrder = rendererThing.sortingOrder;
         rendererThing.sortingOrder = 1000;
+        ogRotation = GetComponent<Transform>().rotation;
 
         clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
     }
@@ -36,23 +36,6 @@ public class PawnMovement : MonoBehaviour
     {
         transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos;
         CheckBoundary();
-    }
-
-        public void OnMouseUp()
-    {
-        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-
-        rendererThing.sortingOrder = originalSortingOrder;
-        CheckBoundary();
-
-        if(ValidPawnMove(originalPosition, transform.position))
-        {
-            firstMove = 1f;
-        }
-        else
-        {
-            transform.position = originalPosition;
-        }
     }
 
     private void CheckBoundary()

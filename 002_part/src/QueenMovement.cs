@@ -1,11 +1,10 @@
 using UnityEngine;
 using System;
-public class QueenMovement : MonoBehaviour
+public partial class QueenMovement : MonoBehaviour
 {
     private Vector2 clickPos;
     private Vector2 size;
     private SpriteRenderer rendererThing;
-    private Vector2 originalPosition;
     private int originalSortingOrder;
     private float cellHeight;
 
@@ -25,6 +24,7 @@ public class QueenMovement : MonoBehaviour
         originalPosition = transform.position;
         originalSortingOrder = rendererThing.sortingOrder;
         rendererThing.sortingOrder = 1000; // Set this to a higher value than any other object in your scene
+        ogRotation = GetComponent<Transform>().rotation;
         clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
     }
 
@@ -35,18 +35,6 @@ public class QueenMovement : MonoBehaviour
     }
 
 
-
-    public void OnMouseUp()
-    {
-        SnapToGrid(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-        rendererThing.sortingOrder = originalSortingOrder; // Restore original sorting order
-        CheckBoundary(); // clamp position to viewport
-        if (!ValidQueenMove(originalPosition, transform.position))
-        {
-            // Undo the move if it's not valid
-            transform.position = originalPosition;
-        }
-    }
 
     private void CheckBoundary()
     {
