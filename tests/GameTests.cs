@@ -121,26 +121,26 @@ public class GameTests {
     [InlineData("Wk", 1, "EntranceScene", false)]
     public void VictoryViewLoadsTheOutcomeAndQuits(string tag, int bonus, string scene, bool quits) {
         Program.Start();
-        Engine.quit = false;
+        Engine.Quitting = false;
         new GameObject().AddComponent<Victory>().VictoryView(tag, bonus);
         Engine.Play("key a");
         Assert.Equal(scene, Engine.Scene);
-        Assert.Equal(quits, Engine.quit);
+        Assert.Equal(quits, Engine.Quitting);
     }
 
     [Fact]
-    public void RookMovesAlongColumnsAndRows() {
+    public void RookMovesAlongColumnsAndRowsToTheSquareUnderThePointer() {
         NewGame();
         Move(1, 0, 3, 0);
         Move(6, 0, 5, 0);
         Move(0, 0, 2, 0);
         AssertAt("Wr1", 2, 0);
         Move(6, 1, 5, 1);
-        Move(2, 0, 2, 5);
-        AssertAt("Wr1", 2, 5);
+        Engine.Play("drag 50 550 300 550");
+        AssertAt("Wr1", 2, 3);
         Move(6, 2, 5, 2);
-        Move(2, 5, 3, 6);
-        AssertAt("Wr1", 2, 5);
+        Move(2, 3, 3, 4);
+        AssertAt("Wr1", 2, 3);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ namespace UnityEngine {
     public static class Engine {
         public static Action<string> BuildScene;
         public static string Scene;
-        public static bool quit;
+        public static bool Quitting;
         internal static List<GameObject> objects = new List<GameObject>();
         static GameObject pressed;
 
@@ -26,8 +26,10 @@ namespace UnityEngine {
 
         public static void Run(TextReader input) {
             Draw();
-            for (string line; !quit && (line = input.ReadLine()) != null; Draw()) {
+            string line;
+            while (!Quitting && (line = input.ReadLine()) != null) {
                 Play(line);
+                Draw();
             }
         }
 
@@ -77,7 +79,7 @@ namespace UnityEngine {
         static List<Component> Live() => objects.SelectMany(o => o.components).ToList();
 
         static void Send(GameObject target, string message) {
-            foreach (Component c in target?.components.ToList() ?? new List<Component>()) {
+            foreach (Component c in target?.components.ToList() ?? Enumerable.Empty<Component>()) {
                 Send(c, message);
             }
         }
@@ -99,8 +101,12 @@ namespace UnityEngine {
         static void Draw() {
             Console.WriteLine(Scene);
             for (int row = 0; row < 8; row++) {
-                Console.WriteLine(string.Concat(Enumerable.Range(0, 8).Select(col =>
-                    $"{Hit(new Vector3((col + 0.5f) * Screen.width / 8, (7.5f - row) * Screen.height / 8, 0))?.tag ?? ".",-4}")).TrimEnd());
+                string line = "";
+                for (int col = 0; col < 8; col++) {
+                    GameObject o = Hit(new Vector3((col + 0.5f) * Screen.width / 8, (7.5f - row) * Screen.height / 8, 0));
+                    line += $"{o?.tag ?? ".",-4}";
+                }
+                Console.WriteLine(line.TrimEnd());
             }
         }
     }

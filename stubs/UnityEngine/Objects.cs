@@ -105,7 +105,7 @@ namespace UnityEngine {
     }
 
     public static class Application {
-        public static void Quit() => Engine.quit = true;
+        public static void Quit() => Engine.Quitting = true;
     }
 }
 
