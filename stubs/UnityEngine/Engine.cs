@@ -50,7 +50,7 @@ namespace UnityEngine {
         }
 
         // One frame: Start for new components, the mouse messages, Update, then a scene that was loaded.
-        public static void Frame(Vector3 mouse, bool held, string key) {
+        static void Frame(Vector3 mouse, bool held, string key) {
             bool down = held && !Input.held;
             Input.mousePosition = mouse;
             Input.held = held;
