@@ -115,11 +115,11 @@ public class GameTests {
     }
 
     [Theory]
-    [InlineData("Bq", 1, "Victory", true)]
-    [InlineData("Wq", -1, "Loser", true)]
+    [InlineData("Bq", 1, "Victory", false)]
+    [InlineData("Wq", -1, "Loser", false)]
     [InlineData("Wq", 0, "EntranceScene", true)]
     [InlineData("Wk", 1, "EntranceScene", false)]
-    public void VictoryViewLoadsTheOutcomeAndQuits(string tag, int bonus, string scene, bool quits) {
+    public void VictoryViewLoadsTheOutcomeOrQuitsOnATie(string tag, int bonus, string scene, bool quits) {
         Program.Start();
         Engine.Quitting = false;
         new GameObject().AddComponent<Victory>().VictoryView(tag, bonus);
@@ -147,6 +147,8 @@ public class GameTests {
     public void BishopMovesDiagonallyAndSwapsSquaresOnce() {
         NewGame();
         Move(1, 2, 3, 2);
+        Move(0, 2, 1, 2);
+        AssertAt("Wb1", 0, 2);
         Move(6, 0, 5, 0);
         Move(0, 2, 1, 2);
         AssertAt("Wb1", 1, 2);

@@ -17,10 +17,9 @@ public class Victory : MonoBehaviour {
             }
             else {
                 Debug.Log("Tie!");
-
+                //forfeit
+                Application.Quit();
             }
-            //forfeit
-            Application.Quit();
         }
     }
 }

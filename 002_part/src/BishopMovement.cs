@@ -111,8 +111,8 @@ public partial class BishopMovement : MonoBehaviour
             {
                 if (didExecuteSquareSwap == false)
                 {
-                    didExecuteSquareSwap = true;
-                    return Board.MoveBoardPiece(original, final);
+                    didExecuteSquareSwap = Board.MoveBoardPiece(original, final);
+                    return didExecuteSquareSwap;
                 } else
                 {
                     print("Bishop can only swap squares once a game!");

@@ -140,7 +140,7 @@ public partial class QueenMovement : MonoBehaviour
             {
                 int newY = originalY - (i * stepX);  //determine next cell based on our direction of X
                 int newX = originalX + (i * stepY);  //determine the next cell based on our direction of Y
-                if(Board.getBoard()[newY, newX][0] == opponentColor && i != Mathf.Abs(differenceX)) //if the queen runs into an opponenet not on the last cell of our move
+                if(Board.getBoard()[newY, newX][0] == playerColor || (Board.getBoard()[newY, newX][0] == opponentColor && i != Mathf.Abs(differenceX))) //if the queen runs into ANYTHING that isn't the last cell of our move
                 {
                     print($"Queen ran into a piece early at [{newY}, {newX}]! Piece is {Board.getBoard()[newY, newX]}");
                     return false;                       //we don't let the player cover the piece
