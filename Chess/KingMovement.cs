@@ -47,43 +47,43 @@ public partial class KingMovement : MonoBehaviour
     {
         float boardSpaceX = -1f;
         float boardSpaceY = Mathf.Round(((position.y - cellHeight / 2f) / cellHeight)) * cellHeight + cellHeight / 2f;
-        bool xIsSquareFive = position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x;
-        bool xIsSquareSix = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x;
-        bool xIsSquareSeven = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x; ;
-        bool xIsSquareEight = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x;
-        bool xIsSquareOne = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x;
-        bool xIsSquareTwo = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x;
-        bool xIsSquareThree = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
-        bool xIsSquareFour = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
-        if (xIsSquareFive)
+        bool isFirstColumn = position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x;
+        bool isSecondColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x;
+        bool isThirdColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x;
+        bool isFourthColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x;
+        bool isFifthColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x;
+        bool isSixthColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x;
+        bool isSeventhColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x && position.x < Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
+        bool isEighthColumn = position.x >= Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
+        if (isFirstColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x) / 2f;
         }
-        else if (xIsSquareSix)
+        else if (isSecondColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x) / 2f;
         }
-        else if (xIsSquareSeven)
+        else if (isThirdColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 4, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x) / 2f;
         }
-        else if (xIsSquareEight)
+        else if (isFourthColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x) / 2f;
         }
-        else if (xIsSquareOne)
+        else if (isFifthColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(Screen.width / 2, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x) / 2f;
         }
-        else if (xIsSquareTwo)
+        else if (isSixthColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(5 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x) / 2f;
         }
-        else if (xIsSquareThree)
+        else if (isSeventhColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(3 * Screen.width / 4, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x) / 2f;
         }
-        else if (xIsSquareFour)
+        else if (isEighthColumn)
         {
             boardSpaceX = (Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x + Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x) / 2f;
         }
