@@ -110,12 +110,12 @@ public partial class KnightMovement : MonoBehaviour
     private bool ValidKnightMove(Vector2 original, Vector2 final)
     {
         float width = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x - Camera.main.ScreenToWorldPoint(new Vector2(7*Screen.width/8, 0)).x;
-        float lee = 0.1f;
-        float b = Mathf.Abs(final.y - original.y);
-        float h = Mathf.Abs(final.x - original.x);
-        float front = 2 * width - lee;
-        float back = 2*width + lee;
-        if ((front <= b && back > b && front <= h && back > h) || (width >= Mathf.Abs(final.y - original.y) && final.x - original.x == 0 && final.y - original.y != 0) || (width >= Mathf.Abs(final.x - original.x) && final.y - original.y == 0 && final.x - original.x != 0))
+        float epsilon = 0.1f;
+        float yDiff = Mathf.Abs(final.y - original.y);
+        float xDiff = Mathf.Abs(final.x - original.x);
+        float twoCellsMin = 2 * width - epsilon;
+        float twoCellsMax = 2*width + epsilon;
+        if ((twoCellsMin <= yDiff && twoCellsMax > yDiff && twoCellsMin <= xDiff && twoCellsMax > xDiff) || (width >= Mathf.Abs(final.y - original.y) && final.x - original.x == 0 && final.y - original.y != 0) || (width >= Mathf.Abs(final.x - original.x) && final.y - original.y == 0 && final.x - original.x != 0))
         {
             return (Board.MoveBoardPiece(original, final)); 
         }

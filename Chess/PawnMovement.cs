@@ -110,10 +110,10 @@ public partial class PawnMovement : MonoBehaviour
     private bool ValidPawnMove(Vector2 original, Vector2 final)
     {
         float width = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x - Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
-        float lee = 0f;
-        float front = width + lee;
-        float front2 = firstMove * width + lee;
-        if ((front2 >= Mathf.Abs(final.y - original.y) && final.x - original.x == lee && final.y - original.y != 0) || (front >= Mathf.Abs(final.x - original.x) && final.y - original.y == lee && final.x - original.x != 0))
+        float epsilon = 0f;
+        float sidewaysReach = width + epsilon;
+        float verticalReach = firstMove * width + epsilon;
+        if ((verticalReach >= Mathf.Abs(final.y - original.y) && final.x - original.x == epsilon && final.y - original.y != 0) || (sidewaysReach >= Mathf.Abs(final.x - original.x) && final.y - original.y == epsilon && final.x - original.x != 0))
         {
             return (Board.MoveBoardPiece(original, final)); 
         }
