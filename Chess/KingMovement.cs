@@ -95,7 +95,7 @@ public partial class KingMovement : MonoBehaviour
     // Columns are horizontal (0 - 7)
     private bool ValidKingMove(Vector2 original, Vector2 final)
     {
-        float unitAmount = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x - Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x; ;
+        float unitAmount = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x - Camera.main.ScreenToWorldPoint(new Vector2(7 * Screen.width / 8, 0)).x;
         float epsilon = 0.1f;
         float yDiff = Mathf.Abs(final.y - original.y);
         float xDiff = Mathf.Abs(final.x - original.x);

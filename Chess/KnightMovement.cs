@@ -42,7 +42,7 @@ public partial class KnightMovement : MonoBehaviour
     {
         float xMax = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0)).x;
         float xMin = Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x;
-        float yMax = Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)).y; ;
+        float yMax = Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)).y;
         float yMin = Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).y;
         float xboundary = Mathf.Clamp(transform.position.x, xMin + size.x / 2, xMax - size.x / 2);
         float yboundary = Mathf.Clamp(transform.position.y, yMin + size.y / 2, yMax - size.y / 2);
