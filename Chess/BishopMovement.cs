@@ -102,8 +102,8 @@ public partial class BishopMovement : MonoBehaviour
         int yBoardOffset = (int) Mathf.Round((final.y - original.y) / 1.25f);
         int xBoardOffset = (int) Mathf.Round((final.x - original.x) / 1.25f);
 
-        char whiteSquare = 'W';
-        char blackSquare = 'B';
+        char playerColor = 'W';
+        char opponentColor = 'B';
 
         if (Mathf.Abs(xBoardOffset) == 0 && Mathf.Abs(yBoardOffset) == 1 || Mathf.Abs(yBoardOffset) == 0 && Mathf.Abs(xBoardOffset) == 1)
         {
@@ -128,8 +128,8 @@ public partial class BishopMovement : MonoBehaviour
 
         if (Board.getBoard()[yBoardOrigin, xBoardOrigin][0] == 'B')
         {
-            whiteSquare = 'B';
-            blackSquare = 'W';
+            playerColor = 'B';
+            opponentColor = 'W';
         }
 
         if (Mathf.Abs(yBoardOffset) == Mathf.Abs(xBoardOffset) && xBoardOffset != 0)
@@ -141,7 +141,7 @@ public partial class BishopMovement : MonoBehaviour
             {
                 int row = yBoardOrigin - i * yStep;
                 int col = xBoardOrigin + i * xStep;
-                if (Board.getBoard()[row, col][0] == whiteSquare || (Board.getBoard()[row, col][0] == blackSquare && i != Mathf.Abs(yBoardOffset)))
+                if (Board.getBoard()[row, col][0] == playerColor || (Board.getBoard()[row, col][0] == opponentColor && i != Mathf.Abs(yBoardOffset)))
                 {
                     print("Bishop ran into a piece early at [" + row + ", " + col + "]! Piece is " + Board.getBoard()[row, col]);
                     return false;
