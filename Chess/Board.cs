@@ -56,7 +56,7 @@ public class Board : MonoBehaviour {
             return false;
         } else if (board[x1, y1][0] == board[x, y][0] && !flagged) {
             PrintBoard(board);
-            Debug.Log(board[x1, y1].ToString());
+            Debug.Log(board[x1, y1]);
             Debug.Log(original.x + original.y + final.x + final.y);
             Debug.Log(x + "    " + y);
             Debug.Log("The final square already has a piece on it.");
@@ -65,16 +65,16 @@ public class Board : MonoBehaviour {
             if (board[x, y].StartsWith("Bp")) {
                 if (x1 == 0) {
                     Destroy(GameObject.FindGameObjectWithTag(board[x, y]));
-                    GameObject pawn = Instantiate(Resources.Load<GameObject>("EntranceScene/Prefab/bq"), new Vector3(final.x, final.y, 0), Quaternion.Euler(0, 0, 0));
-                    pawn.tag = board[x, y] = board[x, y].Replace('p', 'q');
+                    GameObject queen = Instantiate(Resources.Load<GameObject>("EntranceScene/Prefab/bq"), new Vector3(final.x, final.y, 0), Quaternion.Euler(0, 0, 0));
+                    queen.tag = board[x, y] = board[x, y].Replace('p', 'q');
                     return PlacePiece(x, y, x1, y1);
                 }
 
             } else if (board[x, y].StartsWith("Wp")) {
                 if (x1 == 7) {
                     Destroy(GameObject.FindGameObjectWithTag(board[x, y]));
-                    GameObject pawn = Instantiate(Resources.Load<GameObject>("EntranceScene/Prefab/wq"), new Vector3(final.x, final.y, 0), Quaternion.Euler(0, 0, 0));
-                    pawn.tag = board[x, y] = board[x, y].Replace('p', 'q');
+                    GameObject queen = Instantiate(Resources.Load<GameObject>("EntranceScene/Prefab/wq"), new Vector3(final.x, final.y, 0), Quaternion.Euler(0, 0, 0));
+                    queen.tag = board[x, y] = board[x, y].Replace('p', 'q');
                     return PlacePiece(x, y, x1, y1);
                 }
             }
@@ -102,22 +102,22 @@ public class Board : MonoBehaviour {
     }
 
     public static void CheckWin() {
-        int blackPieces = 0;
         int whitePieces = 0;
+        int blackPieces = 0;
         for (int i = 0; i < 8; i++) {
             for (int j = 0; j < 8; j++) {
                 if (board[i, j] != null) {
                     if (board[i, j].StartsWith("B")) {
-                        whitePieces++;
-                    } else if (board[i, j].StartsWith("W")) {
                         blackPieces++;
+                    } else if (board[i, j].StartsWith("W")) {
+                        whitePieces++;
                     }
                 }
             }
         }
-        if (blackPieces == 0) {
+        if (whitePieces == 0) {
             SceneManager.LoadScene("BlackWins");
-        } else if (whitePieces == 0) {
+        } else if (blackPieces == 0) {
             SceneManager.LoadScene("WhiteWins");
         }
     }
