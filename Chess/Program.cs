@@ -1,4 +1,4 @@
-// The start: it does the Unity engine's part for the game on the stand-in in stubs/UnityEngine (the
+// Program does the Unity engine's part for the game on the stand-in in stubs/UnityEngine (the
 // screen, the main camera, the scenes and the queen templates), then runs the engine's loop.
 using System;
 using System.Collections.Generic;

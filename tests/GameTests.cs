@@ -1,4 +1,4 @@
-// The jobs, played through the game as Program builds it and the stand-in's input lines.
+// The game, played as Program builds it, through the stand-in's input lines.
 using UnityEngine;
 using Xunit;
 

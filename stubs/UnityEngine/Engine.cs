@@ -16,7 +16,7 @@ namespace UnityEngine {
         internal static List<GameObject> objects = new List<GameObject>();
         static GameObject pressed;
 
-        // The old scene's objects go and the start builds the named one.
+        // The old scene's objects go and BuildScene builds the named one.
         public static void Load(string scene) {
             objects.Clear();
             pressed = null;
